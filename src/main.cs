@@ -85,7 +85,7 @@ namespace client{
 	// 数据表
 	class DataList{
 		public Person getData(){
-			string url = "http://203.0.113.1/?a=v3";//get方式
+			string url = Environment.GetEnvironmentVariable("CLIENT_URL") ?? "http://203.0.113.1/?a=v3";//get方式
 			string gets = HttpGet(url,"");
 			JavaScriptSerializer javaScriptSerializer = new JavaScriptSerializer();
 			// JSON keys set0 to set20 fill the fields of the same name.
