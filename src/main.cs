@@ -13,10 +13,10 @@ namespace client{
 		public int type; // 类型
 		public int sn; // 序号 0~20
     	public ControlSet(Control control){
-    		String tag = control.Tag.ToString();
+    		String tag = (control.Tag ?? "").ToString();
 			// Init
 			if("".Equals(tag)){
-				// An empty tag marks a control with no slot.
+				// An empty or unset tag marks a control with no slot.
 				type=-1;
 				sn=-1;
 				return;

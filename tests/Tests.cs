@@ -19,6 +19,8 @@ namespace client{
 				for(int i=0;i<20;i++)
 					json.Append("\"set"+i+"\":\"t"+i+"|http://l/"+i+"\",");
 				byte[] data = Encoding.UTF8.GetBytes(json+"\"set20\":\"t20\"}");
+				// Mono 的 HttpListener 在 Stop 时会往保持的连接上再写一个响应
+				context.Response.KeepAlive = false;
 				context.Response.ContentLength64 = data.Length;
 				context.Response.OutputStream.Write(data, 0, data.Length);
 				context.Response.Close();
@@ -64,6 +66,7 @@ namespace client{
 			set = new ControlSet(new Control(){ Tag="" });
 			Assert.Equal(-1, set.type);
 			Assert.Equal(-1, set.sn);
+			Assert.Equal(-1, new ControlSet(new Control()).type);
 			Assert.Equal("t3", new Person(){ set3="t3" }.getUrl(3));
 		}
 	}
